@@ -1,0 +1,42 @@
+using UnityEngine;
+
+/// <summary>
+/// Shows the tutorials panels one per close click, with time paused meanwhile.
+/// </summary>
+public class Tutorial : MonoBehaviour {
+	public GameObject TutorialPanel;
+	public GameObject[] tutorials;
+	PlayerData Data;
+	int k;
+
+	// Use this for initialization
+	void Start () {
+		ShowTutorial(false);
+	}
+
+	public void ShowTutorial(bool isForced){
+		k = 0;
+		Data = PlayerData.instance;
+		if (!Data.tutorialShow || isForced) {
+			if (tutorials.Length > 0) {
+				TutorialPanel.SetActive(true);
+				tutorials[k].SetActive(true);
+				// Time-scaled updates stop until the last panel is closed, which sets the scale
+				// back to 1.
+				Time.timeScale = 0;
+			}
+		}
+	}
+
+	public void OnCloseButtonClick(){
+		tutorials [k].SetActive (false);
+		k++;
+		if (tutorials.Length >k) {
+			tutorials[k].SetActive(true);
+		} else {
+			Data.SetTutorialShownAndSave();    
+			TutorialPanel.SetActive (false);
+			Time.timeScale = 1;
+		}
+	}
+}
