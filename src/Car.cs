@@ -16,3 +16,22 @@ public enum CarState
 {
     None, Attack, Wait, Break, Death
 }
+
+/// <summary>
+/// One car of the car list. upgradesLevels holds the levels of health, top speed and handling.
+/// </summary>
+public class Car : IItem
+{
+    public float maxHealth;
+    public int[] upgradesLevels = new int[3];
+
+    public Car(int level, float maxHealth, bool bought, string name, bool isCanBuy, int itemLevel)
+    {
+        this.level = level;
+        this.maxHealth = maxHealth;
+        this.bought = bought;
+        this.name = name;
+        this.isCanBuy = isCanBuy;
+        this.itemLevel = itemLevel;
+    }
+}

@@ -71,9 +71,8 @@ public class Enemy : MonoBehaviour, CarControl {
 
     private void SetRandomEnemy() {
 		tempTransform = transform;
-		// Loops until it draws a racer other than itself, so it never ends if this car is the only
-		// racer left in the list.
-		while (tempTransform == transform) {
+		// Draws until it gets a racer other than itself; a car left alone keeps itself.
+		while (tempTransform == transform && GameController.instance.racers.Count > 1) {
 			tempTransform = GameController.instance.racers[Random.Range(0, GameController.instance.racers.Count)].transform;
 		}
 		aiControl.m_Target = tempTransform;

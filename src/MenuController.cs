@@ -23,6 +23,7 @@ public class MenuController : MonoBehaviour {
 
     public UnityEngine.UI.Button[] typeRaceButtons;
     public GameObject SpinWheelGO;
+    System.Action onIncentivizedComplited;
 
 
     void Awake(){
@@ -40,7 +41,8 @@ public class MenuController : MonoBehaviour {
 
     void Start () {
         // Each completed rewarded ad adds 20 gold, except while the spin wheel is active.
-        MIBEVO_Show.IncentivizedComplited +=  () => {
+        // Kept so that OnDestroy can unsubscribe; a menu loaded again must not pay twice.
+        MIBEVO_Show.IncentivizedComplited += onIncentivizedComplited = () => {
             
             if (!SpinWheelGO.activeInHierarchy){
                 PlayerData.instance.gold += 20;
@@ -51,6 +53,10 @@ public class MenuController : MonoBehaviour {
         };
         StartCoroutine(CheckIncentivized());
 	}
+
+    void OnDestroy(){
+        MIBEVO_Show.IncentivizedComplited -= onIncentivizedComplited;
+    }
 
     /// <summary>
     /// Loading goes through the "loading" scene, which reads loadSceneName.
