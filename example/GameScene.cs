@@ -54,7 +54,8 @@ public static class GameScene
         cameraObject.tag = "MainCamera";
         cameraObject.AddComponent<Camera>();
         game.carCamera = cameraObject.AddComponent<CarCamera>();
-        game.carCamera.playerCar = game.playerControl.transform;
+        // The script's own transform field is only set when it wakes.
+        game.carCamera.playerCar = game.playerControl.gameObject.transform;
 
         game.enemys = BuildEnemies(prefabs, explosion);
     }
