@@ -285,7 +285,7 @@ namespace UnityEngine
         internal bool done;
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         Vector3 localPositionValue;
         Quaternion localRotationValue = Quaternion.identity;
@@ -384,7 +384,5 @@ namespace UnityEngine
         {
             localRotationValue = localRotationValue * Quaternion.Euler(eulers);
         }
-
-        public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
     }
 }
