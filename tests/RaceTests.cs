@@ -163,10 +163,13 @@ public class RaceTests : GameTest
     {
         StartRace("Type2");
         Do("wait 3");
-        Enemy(1).GetComponent<CarParameters>().AddHealth(-1000);
-        Enemy first = Game.racers.Count == 8 ? null : Enemy(1);
+        Enemy first = Enemy(1);
+        first.GetComponent<CarParameters>().AddHealth(-1000);
+        first.GetComponent<CarParameters>().AddHealth(-1000);
+        Assert.Equal(8, Game.racers.Count);
+        Assert.False(first.enabled || first.GetComponent<CarAIControl>().enabled);
+        Assert.Equal(Color.gray, first.GetComponentInChildren<MeshRenderer>().material.color);
         foreach (CarParameters racer in Game.racers.Skip(1).ToArray()) racer.AddHealth(-1000);
-        Assert.Null(first);
         Assert.Equal(8, output.ToString().Split('\n').Count(l => l.Trim() == "death"));
         Assert.Single(Game.racers);
         Assert.DoesNotContain("Racer1Name", Do("show"));
@@ -185,17 +188,19 @@ public class RaceTests : GameTest
     }
 
     [Fact]
-    public void PlayerAtZeroLosesAndTheCameraStops()
+    public void PlayerAtZeroLosesAndTheCameraStopsWhileTheLastOpponentDrivesOn()
     {
         StartRace("Type2");
         Do("wait 3", "wait 0.5");
+        for (int id = 2; id <= 8; id++) Enemy(id).GetComponent<CarParameters>().AddHealth(-1000);
         Player.GetComponent<CarParameters>().AddHealth(-1000);
+        Assert.Equal(Enemy(1).GetComponent<CarParameters>(), Game.racers.Single());
         Assert.Equal("Your reward: 60", TextOf("LoseReward"));
         Assert.Equal(60, Data.gold);
         Assert.Null(Game.carCamera.playerCar);
         Assert.Contains("Sound: final", output.ToString());
         Vector3 camera = Object("MainCamera").transform.position;
-        Do("wait 12");
+        Do("wait 20");
         Assert.Equal(camera, Object("MainCamera").transform.position);
         Assert.Contains("button Restart", Do("show"));
     }
