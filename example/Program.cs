@@ -1,3 +1,4 @@
+// The start of the game: the host sets up the scenes and plays the typed commands.
 using System;
 
 public static class Program

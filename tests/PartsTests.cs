@@ -231,7 +231,7 @@ public class PartsTests : GameTest
         for (int i = 0; i < 20; i++) Assert.Equal(5f, circle.transform.GetChild(i).position.magnitude, 3);
         Transform point5 = circle.transform.GetChild(5);
         Assert.Equal("point5", point5.name);
-        Assert.Equal(new Vector3(-5, 0, 0), point5.position + point5.forward * Vector3.Distance(point5.position, new Vector3(-5, 0, 0)));
+        Assert.Equal(new Vector3(-5, 0, 0), point5.position + point5.forward * (point5.position - new Vector3(-5, 0, 0)).magnitude);
 
         GameObject skinned = new GameObject("Skinned");
         SkinnedMeshRenderer skin = skinned.AddComponent<SkinnedMeshRenderer>();

@@ -113,9 +113,9 @@ public class RaceTests : GameTest
         Enemy enemy = Enemy(1);
         CarAIControl ai = enemy.GetComponent<CarAIControl>();
         Transform target = ai.m_Target;
-        float gap = Vector3.Distance(enemy.transform.position, target.position);
+        float gap = (enemy.transform.position - target.position).magnitude;
         Do("wait 0.5");
-        Assert.True(Vector3.Distance(enemy.transform.position, target.position) < gap);
+        Assert.True((enemy.transform.position - target.position).magnitude < gap);
         Player.position = enemy.transform.position + enemy.transform.forward * 5f;
         Do("wait 1");
         Assert.True(enemy.isWait && ai.IsNeedBreak);

@@ -5,7 +5,7 @@ namespace UnityEngine.AI
     {
         public float speed = 3.5f;
         public float angularSpeed = 120f;
-        public Vector3 destination;
+        Vector3 destination;
         bool hasDestination;
 
         public bool SetDestination(Vector3 target)

@@ -250,8 +250,6 @@ namespace UnityEngine
                 if (awoken && gameObject.activeInHierarchy) Engine.Send(this, value ? "OnEnable" : "OnDisable");
             }
         }
-
-        public bool isActiveAndEnabled { get { return enabledValue && gameObject.activeInHierarchy; } }
     }
 
     public class MonoBehaviour : Behaviour
