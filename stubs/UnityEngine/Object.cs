@@ -148,7 +148,7 @@ namespace UnityEngine
             if (activeSelfValue == value) return;
             bool wasActive = activeInHierarchy;
             activeSelfValue = value;
-            if (!wasActive && activeInHierarchy) Engine.Wake(this);
+            if (!wasActive && Engine.IsAwakeTime(this)) Engine.Wake(this);
             else if (wasActive && !activeInHierarchy) Engine.Sleep(this);
         }
 
