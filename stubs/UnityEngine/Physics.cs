@@ -94,13 +94,14 @@ namespace UnityEngine
                 body.velocity *= Mathf.Clamp01(1f - body.drag * dt);
             }
             SphereCollider[] spheres = LiveSpheres();
+            Rigidbody[] bodies = spheres.Select(BodyOf).ToArray();
             HashSet<(SphereCollider, SphereCollider)> now = new HashSet<(SphereCollider, SphereCollider)>();
             for (int i = 0; i < spheres.Length; i++)
             {
                 for (int j = i + 1; j < spheres.Length; j++)
                 {
                     SphereCollider a = spheres[i], b = spheres[j];
-                    Rigidbody ra = BodyOf(a), rb = BodyOf(b);
+                    Rigidbody ra = bodies[i], rb = bodies[j];
                     if (ra != null && ra == rb) continue;
                     Vector3 gap = b.transform.position - a.transform.position;
                     if (gap.magnitude >= a.radius + b.radius) continue;
