@@ -155,7 +155,10 @@ public static class GameScene
         GameObject car = Make.Object(name, parent, active);
         car.tag = tag;
         car.layer = LayerMask.NameToLayer("Car");
-        car.AddComponent<Rigidbody>().mass = 1000f;
+        Rigidbody body = car.AddComponent<Rigidbody>();
+        body.mass = 1000f;
+        // Brings a car that nobody drives to rest, low enough for the fastest car to reach its top speed.
+        body.drag = 0.24f;
         car.AddComponent<SphereCollider>().radius = 2f;
         car.AddComponent<CarController>();
         CarParameters parameters = car.AddComponent<CarParameters>();

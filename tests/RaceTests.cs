@@ -102,6 +102,8 @@ public class RaceTests : GameTest
         float speed = Player.GetComponent<CarController>().CurrentSpeed;
         Do("hold Brake 0.5");
         Assert.True(Player.GetComponent<CarController>().CurrentSpeed < speed / 2);
+        Do("hold Gas 1", "wait 10");
+        Assert.True(Player.GetComponent<CarController>().CurrentSpeed < 2f);
     }
 
     [Fact]
