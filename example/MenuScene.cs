@@ -113,22 +113,20 @@ public static class MenuScene
     }
 
     /// <summary>
-    /// The car shop: the four cars, the first one bought.
+    /// The car shop: the four cars; which are bought comes from PlayerData.
     /// </summary>
     static void BuildShop(Transform parent, Transform prefabs)
     {
         Shop shop = Make.Add<Shop>("Shop", parent);
         shop.productName = "Car";
-        shop.names = new[] { "Truck", "Offroad", "Monster", "Kart" };
+        string[] names = { "Truck", "Offroad", "Monster", "Kart" };
         shop.costs = new[] { 0, 500, 1000, 2000 };
-        shop.objectsBought = new[] { true, false, false, false };
-        shop.isCanBuy = new[] { true, true, true, true };
         shop.itemLevels = new[] { 0, 1, 2, 3 };
         shop.levelToColor = new[] { Color.white, new Color(0, 0.5f, 1), new Color(0.6f, 0, 1), new Color(1, 0.6f, 0) };
         shop.shopObjects = new GameObject[4];
         for (int i = 0; i < 4; i++)
         {
-            GameObject item = Make.Object("Shop" + shop.names[i], shop.transform, false);
+            GameObject item = Make.Object("Shop" + names[i], shop.transform, false);
             item.AddComponent<ShopItemRotator>().enabled = false;
             Make.Add<MeshRenderer>("Body", item.transform);
             shop.shopObjects[i] = item;

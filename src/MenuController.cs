@@ -48,6 +48,7 @@ public class MenuController : MonoBehaviour {
                 PlayerData.instance.gold += 20;
                 
                 PlayerData.instance.SaveData();
+                UpdateMoneyText();
             }
             
         };

@@ -62,6 +62,12 @@ public class Shop : MonoBehaviour {
         if (!isLockItems) {
 
             curItem = 0;
+            // A "Car" product shows the cars that PlayerData keeps, bought ones included.
+            if (productName.Contains("Car")) {
+                objectsBought = System.Array.ConvertAll(PlayerData.instance.cars, car => car.bought);
+                names = System.Array.ConvertAll(PlayerData.instance.cars, car => car.name);
+                isCanBuy = System.Array.ConvertAll(PlayerData.instance.cars, car => car.isCanBuy);
+            }
 			//ставим активный лк первую машинку
             GetCurrentItemInfo();
 
@@ -286,6 +292,7 @@ public class Shop : MonoBehaviour {
             objectsBought[curItem] = true;
 
             PlayerData.instance.SaveData();
+            MenuController.instance.UpdateMoneyText();
             GetCurrentItemInfo();
         }
         else {

@@ -60,6 +60,7 @@ public class MenuPanelTests : GameTest
     {
         Do("tap Play", "tap Earn");
         Assert.Equal(20, Data.gold);
+        Assert.Equal("20", TextOf("GoldText"));
         Restart();
         Assert.Equal(20, Data.gold);
         Do("tap Play");
@@ -103,12 +104,19 @@ public class MenuPanelTests : GameTest
     public void ShopBrowsesBuysWithGoldAndSelects()
     {
         Data.gold = 600;
+        Data.cars[1].bought = Data.cars[2].bought = false;
+        Data.SaveData();
+        Restart();
         Do("tap Play", "tap ShopRight");
         Assert.Equal("Offroad", TextOf("CarName"));
         Assert.Equal("500", TextOf("Cost"));
         Assert.True(Get<ShopItemRotator>("ShopOffroad").enabled);
         Do("tap Buy");
         Assert.Equal(100, Data.gold);
+        Assert.Equal("GO!", TextOf("Cost"));
+        Assert.Equal("100", TextOf("GoldText"));
+        Restart();
+        Do("tap Play", "tap ShopRight");
         Assert.Equal("GO!", TextOf("Cost"));
         Do("tap Buy");
         Assert.Equal(1, Data.selectedCarId);
