@@ -59,9 +59,9 @@ public class Monster : MonoBehaviour {
     }
 
     private void SetRandomEnemy() {
+		// With no racer left the monster keeps the target it has, or none.
+		if (GameController.instance.racers.Count == 0) return;
 		tempTransform = transform;
-		// Never ends if racers is empty, since the drawn transform can never differ from this
-		// monster's own.
 		while (tempTransform == transform) {
 			int _rand = Random.Range(0, GameController.instance.racers.Count);
 			tempTransform = GameController.instance.racers[_rand].transform;
@@ -88,8 +88,10 @@ public class Monster : MonoBehaviour {
 			target = GameController.instance.racers[aIndex].transform;
 		}
 		anim.SetBool("isRun", true);
-		// With no racers and no earlier target, target is null and reading its position throws.
-		agent.SetDestination(target.position);
+		// With no racers and no earlier target there is nowhere to go.
+		if (target) {
+			agent.SetDestination(target.position);
+		}
 	}
 	// Update is called once per frame
 	void Update () {

@@ -262,6 +262,18 @@ public class RaceTests : GameTest
     }
 
     [Fact]
+    public void MonstersGoOnWithoutAnErrorOnceNoRacerIsLeft()
+    {
+        StartRace("Type5");
+        Do("wait 3");
+        foreach (CarParameters racer in Game.racers.ToArray()) racer.AddHealth(-1000);
+        Assert.Empty(Game.racers);
+        Do("wait 60");
+        Assert.Empty(Engine.errors);
+        Assert.Equal(6, UnityEngine.Object.FindObjectsOfType<Monster>().Length);
+    }
+
+    [Fact]
     public void ObstaclesBreakIntoPooledCubes()
     {
         StartRace("Type0");
