@@ -4,7 +4,7 @@ public class ChangeMeshRenderer : MonoBehaviour {
     [ContextMenu("ChangeToMeshRenderer")]
     public void ChangeToMeshRenderer(){
         Mesh mesh = GetComponent<SkinnedMeshRenderer>().sharedMesh;
-        Material mat = GetComponent<SkinnedMeshRenderer>().material;
+        Material mat = GetComponent<SkinnedMeshRenderer>().sharedMaterial;
         
         // Mesh and material are read first because the component is gone after this.
         // DestroyImmediate is used because context menus run in edit mode.

@@ -163,8 +163,8 @@ public class GameMenuController : MonoBehaviour
         MIBEVO_Show.Instance.ShowNow();
 
         PlayerData.instance.raceCounts++;
-        // Unlocks one more race of this type, capped at maxCountRaces.
-        if (PlayerData.instance.countPossibleRaces[PlayerData.instance.typeRaceId] < PlayerData.instance.maxCountRaces -1) {
+        // Winning the last open race of this type unlocks one more, capped at maxCountRaces.
+        if (PlayerData.instance.raceId == PlayerData.instance.countPossibleRaces[PlayerData.instance.typeRaceId] && PlayerData.instance.countPossibleRaces[PlayerData.instance.typeRaceId] < PlayerData.instance.maxCountRaces -1) {
             PlayerData.instance.countPossibleRaces[PlayerData.instance.typeRaceId]++;
         }
         // The last race has no next level, so the button is hidden.

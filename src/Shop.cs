@@ -61,6 +61,10 @@ public class Shop : MonoBehaviour {
         // When locked, no per-item data is read, so the item arrays are not touched.
         if (!isLockItems) {
 
+            // Items left shown by earlier browsing are hidden before the carousel starts again.
+            for (int i = 0; i < shopObjects.Length; i++) {
+                shopObjects[i].SetActive(false);
+            }
             curItem = 0;
             // A "Car" product shows the cars that PlayerData keeps, bought ones included.
             if (productName.Contains("Car")) {

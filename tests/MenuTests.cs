@@ -127,6 +127,8 @@ public class MenuPanelTests : GameTest
         Do("tap ShopLeft", "tap ShopLeft", "tap ShopLeft");
         Assert.Equal("Truck", TextOf("CarName"));
         Assert.Equal("ShopLeft is locked", Do("tap ShopLeft"));
+        Do("tap ShopRight", "tap ShopRight", "tap Derby", "tap BackToMain");
+        Assert.Equal(new[] { true, true, false, false }, System.Array.ConvertAll(Get<Shop>("Shop").shopObjects, item => item.activeSelf));
     }
 
     [Fact]

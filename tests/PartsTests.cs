@@ -236,10 +236,10 @@ public class PartsTests : GameTest
         GameObject skinned = new GameObject("Skinned");
         SkinnedMeshRenderer skin = skinned.AddComponent<SkinnedMeshRenderer>();
         skin.sharedMesh = Make.Mesh("body");
-        Material material = skin.material;
+        Material material = skin.sharedMaterial = new Material();
         skinned.AddComponent<ChangeMeshRenderer>().ChangeToMeshRenderer();
         Assert.Null(skinned.GetComponent<SkinnedMeshRenderer>());
-        Assert.Same(material, skinned.GetComponent<MeshRenderer>().material);
+        Assert.Same(material, skinned.GetComponent<MeshRenderer>().sharedMaterial);
         Assert.Equal("body", skinned.GetComponent<MeshFilter>().sharedMesh.name);
 
         GameObject root = new GameObject("Root");
