@@ -28,11 +28,11 @@ public class ChooseColor : MonoBehaviour {
     }
 
     public void OnLeftButtonClicck(){
-        ChangeCar(-1);
+        ChangeColor(-1);
     }
 
     public void OnRightButtonClick(){
-        ChangeCar(1);
+        ChangeColor(1);
     }
 
     void SetCar(){
@@ -43,7 +43,7 @@ public class ChooseColor : MonoBehaviour {
         PlayerData.instance.SaveData();
     }
 
-    void ChangeCar(int turn){
+    void ChangeColor(int turn){
         curId+=turn;
         // Wraps around. With 4 colours, stepping back from 0 gives 3, and stepping forward from 3
         // gives 0.

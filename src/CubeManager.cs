@@ -38,28 +38,28 @@ public class CubeManager : MonoBehaviour {
 	/// Spawns x*y*z cubes, so a 2,3,2 block costs 12 cubes; a zero or negative count on any axis
 	/// spawns nothing.
 	/// </summary>
-	public void CreateCube(Vector3 destTransform, Bulidxyz buildxyz) {
+	public void CreateCube(Vector3 destPosition, Bulidxyz buildxyz) {
 		for(int x = 1; x <= buildxyz.x; x++) {
 			for(int y = 1; y <= buildxyz.y; y++) {
 				for(int z = 1; z <= buildxyz.z; z++) {
-					GameObject objects = findCube();
-					if(objects != null) {
+					GameObject cube = findCube();
+					if(cube != null) {
 						
 						// Remove takes the same object findCube returned, so the next findCube
 						// call picks a different cube.
-						UnActiveCube.Remove(objects);
-						liveCube.Add(objects);
+						UnActiveCube.Remove(cube);
+						liveCube.Add(cube);
 						
-						PlaceCube(x, y, z, destTransform, buildxyz.offset, objects);
+						PlaceCube(x, y, z, destPosition, buildxyz.offset, cube);
 
 					} else {
 					
 						// Each new cube takes a random prefab; an empty cubePref makes Range(0, 0)
 						// return 0 and the index throws.
-						objects = Instantiate(cubePref[UnityEngine.Random.Range(0, cubePref.Length)]);
-						objects.transform.SetParent(gameObject.transform);
-						liveCube.Add(objects);
-						PlaceCube(x, y, z, destTransform, buildxyz.offset, objects);
+						cube = Instantiate(cubePref[UnityEngine.Random.Range(0, cubePref.Length)]);
+						cube.transform.SetParent(gameObject.transform);
+						liveCube.Add(cube);
+						PlaceCube(x, y, z, destPosition, buildxyz.offset, cube);
 						
 					}
 				}
@@ -67,24 +67,24 @@ public class CubeManager : MonoBehaviour {
 		}
 	}
 
-	public void CreateCubeInom(Vector3 destTransform, int xB, int yB, int zB, Vector3 NOffset) {
+	public void CreateCubeInom(Vector3 destPosition, int xB, int yB, int zB, Vector3 NOffset) {
 		for(int x = 1; x <= xB; x++) {
 			for(int y = 1; y <= yB; y++) {
 				for(int z = 1; z <= zB; z++) {
-					GameObject objects = findCube();
-					if(objects != null) {
+					GameObject cube = findCube();
+					if(cube != null) {
 						
-						UnActiveCube.Remove(objects);
-						liveCube.Add(objects);
+						UnActiveCube.Remove(cube);
+						liveCube.Add(cube);
 						
-						PlaceCube(x, y, z, destTransform, NOffset, objects);
+						PlaceCube(x, y, z, destPosition, NOffset, cube);
 						
 					} else {
 						
-						objects = Instantiate(cubePref[UnityEngine.Random.Range(0, cubePref.Length)]);
-						objects.transform.SetParent(gameObject.transform);
-						liveCube.Add(objects);
-						PlaceCube(x, y, z, destTransform, NOffset, objects);
+						cube = Instantiate(cubePref[UnityEngine.Random.Range(0, cubePref.Length)]);
+						cube.transform.SetParent(gameObject.transform);
+						liveCube.Add(cube);
+						PlaceCube(x, y, z, destPosition, NOffset, cube);
 						
 					}
 				}
@@ -101,14 +101,14 @@ public class CubeManager : MonoBehaviour {
 		return null;
 	}
 
-	private void PlaceCube(int x, int y, int z, Vector3 buildTransform, Vector3 offset, GameObject cubeB) {
+	private void PlaceCube(int x, int y, int z, Vector3 buildPosition, Vector3 offset, GameObject cube) {
 		// Cells are 2.4 apart and the first sits 1 unit past position plus offset on every axis,
 		// so x=3 lands at base + offset + 1 + 4.8.
-		cubeB.transform.position = new Vector3(buildTransform.x + offset.x + 1 + ((float)x - 1) * 2.4f, buildTransform.y + offset.y + 1 + ((float)y - 1) * 2.4f, buildTransform.z + offset.z + 1 + ((float)z - 1) * 2.4f);
-		cubeB.SetActive(true);
+		cube.transform.position = new Vector3(buildPosition.x + offset.x + 1 + ((float)x - 1) * 2.4f, buildPosition.y + offset.y + 1 + ((float)y - 1) * 2.4f, buildPosition.z + offset.z + 1 + ((float)z - 1) * 2.4f);
+		cube.SetActive(true);
 		// DestSec must exist on every cube prefab or this throws; it receives desto as its time
 		// value.
-		cubeB.GetComponent<CubeDest>().DestSec(desto);
+		cube.GetComponent<CubeDest>().DestSec(desto);
 
 	}
 }

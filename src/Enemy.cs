@@ -147,10 +147,10 @@ public class Enemy : MonoBehaviour, CarControl {
         rigidbody.angularVelocity = Vector3.zero;
     }
 
-	public void SetCollidersLayer(int l) {
+	public void SetCollidersLayer(int layer) {
 		if (colliders != null) {
 			for (int x = 0; x < colliders.Length; x++) {
-				colliders[x].gameObject.layer = l;
+				colliders[x].gameObject.layer = layer;
 			}
 		}
 	}

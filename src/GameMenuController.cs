@@ -47,24 +47,24 @@ public class GameMenuController : MonoBehaviour
     }
 
     public void SetRacerInfosCount(int count, List<string> names, List<Sprite> avatars, List<Texture> textures) {
-        int temp = -1;
+        int randomId = -1;
         // Slot 0 is skipped for the player; slots 1..count map to racers[x], which relies on the
         // player being added to racers first.
         for (int x = 1; x < racerInfos.Length; x++) {
             if (x < racerInfos.Length && x < count + 1) {
-                temp = UnityEngine.Random.Range(0, names.Count);
-                racerInfos[x].name.text = names[temp];
-                GameController.instance.racers[x].GetComponent<Enemy>().nameText.text = names[temp];
+                randomId = UnityEngine.Random.Range(0, names.Count);
+                racerInfos[x].name.text = names[randomId];
+                GameController.instance.racers[x].GetComponent<Enemy>().nameText.text = names[randomId];
                 // Used entries are removed so no two opponents share a name or avatar; the
                 // passed-in lists are emptied by this.
-                names.RemoveAt(temp);
-                temp = Random.Range(0, avatars.Count);
-                racerInfos[x].avatarImage.sprite = avatars[temp];
-                GameController.instance.racers[x].GetComponent<Enemy>().avatarMeshRenderer.material.mainTexture = textures[temp];
-                avatars.RemoveAt(temp);
+                names.RemoveAt(randomId);
+                randomId = Random.Range(0, avatars.Count);
+                racerInfos[x].avatarImage.sprite = avatars[randomId];
+                GameController.instance.racers[x].GetComponent<Enemy>().avatarMeshRenderer.material.mainTexture = textures[randomId];
+                avatars.RemoveAt(randomId);
                 // Textures are removed at the same index as avatars, so both lists must stay the
                 // same length and order.
-                textures.RemoveAt(temp);
+                textures.RemoveAt(randomId);
                 racerInfos[x].gameObject.SetActive(true);
             }
             else {

@@ -74,18 +74,18 @@ public class Monster : MonoBehaviour {
 	private void SetClosestEnemy() {
 		// Any racer 999 units or more away cannot be picked as closer; if none is, index 0 is
 		// used.
-		float d = 999;
-		float tempD;
-		int aIndex = 0;
+		float closestDistance = 999;
+		float distance;
+		int closestIndex = 0;
 		for (int index = 0; index < GameController.instance.racers.Count; index++) {
-			tempD = (transform.position - GameController.instance.racers[index].transform.position).magnitude;
-			if (tempD < d) {
-				d = tempD;
-				aIndex = index;
+			distance = (transform.position - GameController.instance.racers[index].transform.position).magnitude;
+			if (distance < closestDistance) {
+				closestDistance = distance;
+				closestIndex = index;
 			}
 		}
 		if (GameController.instance.racers.Count > 0) {
-			target = GameController.instance.racers[aIndex].transform;
+			target = GameController.instance.racers[closestIndex].transform;
 		}
 		anim.SetBool("isRun", true);
 		// With no racers and no earlier target there is nowhere to go.

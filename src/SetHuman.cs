@@ -6,18 +6,18 @@ public class SetHuman : MonoBehaviour
     public MeshRenderer baseMesh;
     public GameObject[] bonusObjects;
 
-    private int tempInt0, tempInt1;
+    private int materialId, bonusObjectId;
 
     /// <summary>
     /// The chosen bonus object reuses the body material, so the two always match.
     /// </summary>
     private void Awake()
     {
-        tempInt0 = Random.Range(0, materials.Length);
-        baseMesh.material = materials[tempInt0];
+        materialId = Random.Range(0, materials.Length);
+        baseMesh.material = materials[materialId];
         
-        tempInt1 = Random.Range(0, bonusObjects.Length);
-        bonusObjects[tempInt1].SetActive(true);
-        bonusObjects[tempInt1].GetComponent<MeshRenderer>().material = materials[tempInt0];
+        bonusObjectId = Random.Range(0, bonusObjects.Length);
+        bonusObjects[bonusObjectId].SetActive(true);
+        bonusObjects[bonusObjectId].GetComponent<MeshRenderer>().material = materials[materialId];
     }
 }
