@@ -104,7 +104,7 @@ public class CubeManager : MonoBehaviour {
 	private void PlaceCube(int x, int y, int z, Vector3 buildPosition, Vector3 offset, GameObject cube) {
 		// Cells are 2.4 apart and the first sits 1 unit past position plus offset on every axis,
 		// so x=3 lands at base + offset + 1 + 4.8.
-		cube.transform.position = new Vector3(buildPosition.x + offset.x + 1 + ((float)x - 1) * 2.4f, buildPosition.y + offset.y + 1 + ((float)y - 1) * 2.4f, buildPosition.z + offset.z + 1 + ((float)z - 1) * 2.4f);
+		cube.transform.position = new Vector3(buildPosition.x + offset.x + 1 + (x - 1) * 2.4f, buildPosition.y + offset.y + 1 + (y - 1) * 2.4f, buildPosition.z + offset.z + 1 + (z - 1) * 2.4f);
 		cube.SetActive(true);
 		// DestSec must exist on every cube prefab or this throws; it receives desto as its time
 		// value.

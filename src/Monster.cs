@@ -63,8 +63,7 @@ public class Monster : MonoBehaviour {
 		if (GameController.instance.racers.Count == 0) return;
 		tempTransform = transform;
 		while (tempTransform == transform) {
-			int _rand = Random.Range(0, GameController.instance.racers.Count);
-			tempTransform = GameController.instance.racers[_rand].transform;
+			tempTransform = GameController.instance.racers[Random.Range(0, GameController.instance.racers.Count)].transform;
 		}
 		target = tempTransform;
 		anim.SetBool("isRun", true);
