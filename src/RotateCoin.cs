@@ -18,7 +18,7 @@ public class RotateCoin : MonoBehaviour
     private void LateUpdate()
     {
         // Rotation speed is in degrees per second and does not depend on frame rate.
-        tempV3 = new Vector3(0, 1, 0) * Time.deltaTime * speed;
+        tempV3 = Vector3.up * Time.deltaTime * speed;
         
         transform.Rotate(tempV3);
     }
