@@ -7,7 +7,7 @@ public class Tutorial : MonoBehaviour {
 	public GameObject TutorialPanel;
 	public GameObject[] tutorials;
 	PlayerData Data;
-	int k;
+	int curTutorial;
 
 	// Use this for initialization
 	void Start () {
@@ -15,12 +15,12 @@ public class Tutorial : MonoBehaviour {
 	}
 
 	public void ShowTutorial(bool isForced){
-		k = 0;
+		curTutorial = 0;
 		Data = PlayerData.instance;
 		if (!Data.tutorialShow || isForced) {
 			if (tutorials.Length > 0) {
 				TutorialPanel.SetActive(true);
-				tutorials[k].SetActive(true);
+				tutorials[curTutorial].SetActive(true);
 				// Time-scaled updates stop until the last panel is closed, which sets the scale
 				// back to 1.
 				Time.timeScale = 0;
@@ -29,10 +29,10 @@ public class Tutorial : MonoBehaviour {
 	}
 
 	public void OnCloseButtonClick(){
-		tutorials [k].SetActive (false);
-		k++;
-		if (tutorials.Length >k) {
-			tutorials[k].SetActive(true);
+		tutorials [curTutorial].SetActive (false);
+		curTutorial++;
+		if (tutorials.Length >curTutorial) {
+			tutorials[curTutorial].SetActive(true);
 		} else {
 			Data.SetTutorialShownAndSave();    
 			TutorialPanel.SetActive (false);
